@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks a wave's child where LevelManager may place a power-up.
+/// </summary>
+public class PowerUPSpawn : MonoBehaviour {
+	
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Base of the tests: the game runs from scene 0 through the example's scenes and driver, with
+/// PlayerPrefs in memory; no test may leave an error that a message raised.
+/// </summary>
+public abstract class Play : IDisposable
+{
+	/// <summary>Starts at the splash, lets setup change PlayerPrefs, and runs into scene 1.</summary>
+	protected static void Launch(Action setup = null)
+	{
+		Driver.Start();
+		setup?.Invoke();
+		Host.Frame();
+		Host.Frame();
+	}
+
+	/// <summary>Launches, waits out PlayTimer and taps into a run that has counted down.</summary>
+	protected static void StartRun(Action setup = null)
+	{
+		Launch(setup);
+		Driver.Wait(1.5f);
+		Driver.Tap();
+		Driver.Wait(4);
+	}
+
+	protected static T Get<T>() where T : UnityEngine.Object => (T)UnityEngine.Object.FindObjectOfType(typeof(T));
+
+	protected static PlayerMovement Player => Get<UIManager>().Controller;
+
+	protected static bool Shows(string text) => Host.Gui.Any(e => e.Text.Contains(text));
+
+	protected static bool Heard(string report) => Host.Events.Contains(report);
+
+	public void Dispose() => Assert.DoesNotContain(Host.Events, e => e.StartsWith("error"));
+}
