@@ -90,7 +90,7 @@ public static class Scenes
 
 	static GameObject Character(string name, GameObject[] effects, Action<PlayerMovement> set)
 	{
-		GameObject player = Make(name);
+		GameObject player = Make(name, 0, 3);
 		player.tag = "Player";
 		player.SetActive(false);
 		Add<SpriteRenderer>(player);

@@ -20,13 +20,26 @@ public abstract class Play : IDisposable
 		Host.Frame();
 	}
 
-	/// <summary>Launches, waits out PlayTimer and taps into a run that has counted down.</summary>
+	/// <summary>Launches into a run that has counted down.</summary>
 	protected static void StartRun(Action setup = null)
 	{
 		Launch(setup);
+		TapToPlay();
+	}
+
+	/// <summary>From the main menu: waits out PlayTimer, taps, and waits for the countdown.</summary>
+	protected static void TapToPlay()
+	{
 		Driver.Wait(1.5f);
 		Driver.Tap();
-		Driver.Wait(4);
+		Driver.Wait(4.1f);
+	}
+
+	/// <summary>Lets the player fall into the revive offer and skips it, ending the run.</summary>
+	protected static void LoseAndSkip()
+	{
+		Driver.Wait(1.5f);
+		Assert.True(Driver.Click("Skip"));
 	}
 
 	protected static T Get<T>() where T : UnityEngine.Object => (T)UnityEngine.Object.FindObjectOfType(typeof(T));

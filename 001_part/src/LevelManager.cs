@@ -37,7 +37,7 @@ public class LevelManager : MonoBehaviour {
 		public float Max = 5f;
 		public bool Changeable;
 		[HideInInspector]
-		public bool Change;
+		public bool Change = true;
 		[HideInInspector]
 		public float CountDown;
 		[HideInInspector]
@@ -196,7 +196,7 @@ public class LevelManager : MonoBehaviour {
 		if(Speed.CountDown <= 0)
 		{
 			Speed.CountDown = 0;
-			// Change is false until a timed boost ends, so no speed steps happen before that.
+			// Change is false only while a boost holds the speed, so no speed steps happen then.
 			if(Speed.Change && Speed.Changeable && Speed.CurrentValue < Speed.Max)
 			{
 				if(Speed.CurrentValue + Speed.ChangeValue > Speed.Max)

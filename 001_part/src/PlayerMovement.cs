@@ -371,6 +371,7 @@ public class PlayerMovement : MonoBehaviour
 					ReviveEffectCreated = false;
 					PlayerPrefs.Save();
 					IsLoosing = true;
+					(FindObjectOfType(typeof(image_slide)) as image_slide).game_over();
 					LoosingCountDown = Menu.LoosingCountDownTimer;
 					GoingDown = false;
 					Reviving = false;
@@ -415,6 +416,7 @@ public class PlayerMovement : MonoBehaviour
 				CountDown = 0;
 				IsRunning = true;
 				IsPaused = false;
+				(FindObjectOfType(typeof(image_slide)) as image_slide).can_play();
 				// IsPaused was just set to false, so only TimesToRevive decides this; a revive
 				// does not count as a new game.
 				if(IsPaused == false && TimesToRevive == 1)//don't add any games played if he is reviving!

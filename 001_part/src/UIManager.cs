@@ -198,6 +198,11 @@ public class UIManager : MonoBehaviour {
         // AutoPlay overrides it below.
         MenuID = 1;
 
+        // After a game has been played, the menu opens on the review prompt until it is answered Yes.
+        if (PlayerPrefs.GetInt("ReviewGame") != 1 && PlayerPrefs.GetInt("TotalGames", 0) > 0) {
+            MenuID = 77;
+        }
+
         // The Restart button sets AutoPlay before reloading the scene. This branch repeats the
         // tap-to-play start so the run begins without the menu, then clears the flag so the next
         // load shows the menu again.
@@ -236,7 +241,7 @@ public class UIManager : MonoBehaviour {
 
         // Index 0 is placed before the loop, which starts at 1. Its Unlocked flag is never read
         // from preferences, so the first character keeps its Inspector value.
-        Players[0].Obj.transform.position = new Vector3(0, TempPos.y, Players[0].Obj.transform.position.y);
+        Players[0].Obj.transform.position = new Vector3(0, TempPos.y, Players[0].Obj.transform.position.z);
 
         for(int i = 1;  i < Players.Length; i++) {
             // Any stored value other than 0 or 1 leaves the Inspector value unchanged.
@@ -247,8 +252,7 @@ public class UIManager : MonoBehaviour {
                 Players[i].Unlocked = true;
             }
 
-            // The z coordinate here takes the object's old y value.
-            Players[i].Obj.transform.position = new Vector3(0, TempPos.y, Players[i].Obj.transform.position.y);
+            Players[i].Obj.transform.position = new Vector3(0, TempPos.y, Players[i].Obj.transform.position.z);
         }
 
         ActivatePlayer();
@@ -591,6 +595,7 @@ public class UIManager : MonoBehaviour {
             if (GUI.Button(new Rect(Screen.width/2 - Size * 1.25f, Screen.height/2 - Size/2 + 6, Size * 2.5f, Size), "Revive: " + Price.ToString())) {
                 if (PlayerPrefs.GetInt("Coins",0) >= Price) {
                     Controller.Reviving = true;
+                    (FindObjectOfType(typeof(image_slide)) as image_slide).still();
                     Controller.gameObject.collider2D.isTrigger = false;
                     Controller.gameObject.GetComponent<SpriteRenderer>().enabled = true;
 
