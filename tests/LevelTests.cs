@@ -11,8 +11,7 @@ public class LevelTests : Play
 		level.Speed.ChangeValue = 3;
 		level.Speed.Max = 12;
 		TapToPlay();
-		Player.DeathLimitON = false;
-		Player.Protection = 1000;
+		Endless();
 		Driver.Wait(28);
 		Assert.Equal(10f, level.Speed.CurrentValue);
 		Driver.Wait(3);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -40,6 +41,42 @@ public abstract class Play : IDisposable
 	{
 		Driver.Wait(1.5f);
 		Assert.True(Driver.Click("Skip"));
+	}
+
+	/// <summary>Runs the seconds frame by frame and gathers every text shown.</summary>
+	protected static List<string> Watch(float seconds)
+	{
+		var seen = new List<string>();
+		for (int i = 0; i < Math.Round(seconds * 60); i++)
+		{
+			Host.Frame();
+			seen.AddRange(Host.Gui.Select(e => e.Text));
+		}
+		return seen;
+	}
+
+	/// <summary>A copy of a level object put at the player's position, offset by dx, dy.</summary>
+	protected static LevelObj Put(GameObject original, float dx = 0, float dy = 0)
+	{
+		Vector3 p = Player.transform.position;
+		return ((GameObject)UnityEngine.Object.Instantiate(original, new Vector3(p.x + dx, p.y + dy, 0), Quaternion.identity)).GetComponent<LevelObj>();
+	}
+
+	protected static GameObject WaveChild(Func<LevelObj, bool> kind) =>
+		Get<LevelManager>().Wave[0].Obj.GetComponentsInChildren<LevelObj>().First(kind).gameObject;
+
+	/// <summary>A power-up of the level's slot put on the player, with its slot as the spawner gives it.</summary>
+	protected static void PickUp(int slot)
+	{
+		Put(Get<LevelManager>().PowerUP[slot].Obj).PowerUPID = slot;
+		Host.Frame();
+	}
+
+	/// <summary>Keeps the player from falling out and from breaking on obstacles.</summary>
+	protected static void Endless()
+	{
+		Player.DeathLimitON = false;
+		Player.Protection = 1000;
 	}
 
 	protected static T Get<T>() where T : UnityEngine.Object => (T)UnityEngine.Object.FindObjectOfType(typeof(T));
