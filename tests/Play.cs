@@ -15,6 +15,7 @@ public abstract class Play : IDisposable
 	/// <summary>Starts at the splash, lets setup change PlayerPrefs, and runs into scene 1.</summary>
 	protected static void Launch(Action setup = null)
 	{
+		UnityEngine.Random.seed = 1;
 		Driver.Start();
 		setup?.Invoke();
 		Host.Frame();

@@ -538,6 +538,7 @@ public class UIManager : MonoBehaviour {
                     Level.PlayerSpeed = Level.Speed.CurrentValue;
                     Level.Speed.Change = false;
                     Level.Speed.CurrentValue = Level.BoostSpeed;
+                    Level.LastSpeed = Level.BoostSpeed;
 
                     if(Controller.HeadStartFlame)
                     {

@@ -1,0 +1,84 @@
+using UnityEngine;
+using Xunit;
+
+public class PowerUPTests : Play
+{
+	static LevelManager Level => Get<LevelManager>();
+
+	[Fact]
+	public void ACoinTouchedCountsEverywhereResetsTheBlankScoreAndPlaysItsSound()
+	{
+		StartRun();
+		Put(WaveChild(o => o.Coin));
+		Host.Frame();
+		Assert.Equal(1, Player.Coins);
+		Assert.Equal((1, 1, 1), (PlayerPrefs.GetInt("Coins"), PlayerPrefs.GetInt("MissionTotalCoins"), PlayerPrefs.GetInt("TotalCoins")));
+		Assert.True(PlayerPrefs.GetInt("MissionBlankScore") <= 1 && Heard("sound: CoinSound"));
+	}
+
+	[Fact]
+	public void AMagnetPullsACoinWithinFourUnitsAheadAndDoubleCountsTwo()
+	{
+		StartRun();
+		Endless();
+		Put(WaveChild(o => o.Coin), 3.5f, 3);
+		Driver.Wait(0.1f);
+		Assert.Equal(0, Player.Coins);
+		PickUp(3);
+		Driver.Wait(0.1f);
+		Assert.Equal(1, Player.Coins);
+		PickUp(2);
+		Put(WaveChild(o => o.Coin));
+		Host.Frame();
+		Assert.Equal(3, Player.Coins);
+	}
+
+	[Fact]
+	public void EachPowerUPLastsItsSavedTimePlusTheCharactersBonus()
+	{
+		StartRun(() =>
+		{
+			PlayerPrefs.SetInt("PlayerUnlocked1", 1);
+			PlayerPrefs.SetInt("PlayerID", 1);
+			PlayerPrefs.SetInt("NitroTime", 1);
+			PlayerPrefs.SetInt("ShieldTime", 2);
+			PlayerPrefs.SetInt("DoubleTime", 1);
+			PlayerPrefs.SetInt("MagnetTime", 1);
+		});
+		Player.DeathLimitON = false;
+		for (int slot = 0; slot < 4; slot++) PickUp(slot);
+		Assert.True(Level.Nitro && Level.Shield && Level.Double && Level.Magnet);
+		Assert.Equal(50f, Level.LastSpeed);
+		Driver.Wait(1.1f);
+		Assert.True(Level.Nitro && Level.Shield && !Level.Double && !Level.Magnet);
+		Driver.Wait(1);
+		Assert.True(Level.Nitro && !Level.Shield);
+		Driver.Wait(1);
+		Assert.False(Level.Nitro);
+	}
+
+	[Fact]
+	public void NitroBreaksObstaclesAndItsEndRestoresTheSpeedWithThreeSecondsOfProtection()
+	{
+		StartRun(() => PlayerPrefs.SetInt("NitroTime", 1));
+		Player.DeathLimitON = false;
+		PickUp(0);
+		Put(WaveChild(o => o.Obstacle));
+		Driver.Wait(0.5f);
+		Assert.True(!Player.GoingDown && Heard("sound: ObstacleSound"));
+		Driver.Wait(0.6f);
+		Assert.Equal((10f, 10f), (Level.Speed.CurrentValue, Level.LastSpeed));
+		Assert.InRange(Player.Protection, 2.5f, 3f);
+	}
+
+	[Fact]
+	public void AShieldTakesOneHitAndEnds()
+	{
+		StartRun();
+		PickUp(1);
+		Put(WaveChild(o => o.Obstacle));
+		Driver.Wait(0.1f);
+		Assert.True(!Player.GoingDown && !Level.Shield && !Player.Bubble.active);
+		Assert.True(Player.Protection > 0);
+	}
+}
