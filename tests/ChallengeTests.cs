@@ -31,11 +31,7 @@ public class ChallengeTests : Play
 	[Fact]
 	public void TheThirdItemPaysTheDaysRewardOnce()
 	{
-		StartRun(() =>
-		{
-			PlayerPrefs.SetInt("ChallengeItems", 2);
-			PlayerPrefs.SetInt("ChallengeRewardDay", 2);
-		});
+		StartRun(Prefs(("ChallengeItems", 2), ("ChallengeRewardDay", 2)));
 		Put(Get<LevelManager>().DailyItem);
 		Host.Frame();
 		int coins = PlayerPrefs.GetInt("Coins");
@@ -49,11 +45,7 @@ public class ChallengeTests : Play
 	[Fact]
 	public void DayFiveRewardsAFreeHeadStart()
 	{
-		StartRun(() =>
-		{
-			PlayerPrefs.SetInt("ChallengeItems", 3);
-			PlayerPrefs.SetInt("ChallengeRewardDay", 5);
-		});
+		StartRun(Prefs(("ChallengeItems", 3), ("ChallengeRewardDay", 5)));
 		Assert.Equal((1, 0), (PlayerPrefs.GetInt("FreeHeadStart"), PlayerPrefs.GetInt("Coins")));
 	}
 
@@ -78,11 +70,7 @@ public class ChallengeTests : Play
 	[Fact]
 	public void TheChallengeTabShowsTheDayTheItemsTheRewardDaysAndTheTimeLeft()
 	{
-		Launch(() =>
-		{
-			PlayerPrefs.SetInt("ChallengeItems", 1);
-			PlayerPrefs.SetInt("ChallengeRewardDay", 2);
-		});
+		Launch(Prefs(("ChallengeItems", 1), ("ChallengeRewardDay", 2)));
 		Driver.Click("Goals");
 		Driver.Click("Challenge");
 		Assert.True(Shows("Day 1: 1/3 - Collect daily items!") && Shows("Challenge ends in: "));

@@ -8,7 +8,7 @@ public class HeadStartTests : Play
 	[Fact]
 	public void TheHeadStartButtonBuysABoostThatEndsAfterItsTime()
 	{
-		StartRun(() => PlayerPrefs.SetInt("Coins", 600));
+		StartRun(Prefs(("Coins", 600)));
 		Player.DeathLimitON = false;
 		Assert.True(Driver.Click("[HeadStartTexture]"));
 		Assert.True(Level.HeadStart && Heard("sound: PowerUPSound"));
@@ -23,13 +23,7 @@ public class HeadStartTests : Play
 	[Fact]
 	public void FreeHeadStartsGoFirstThenTheCharactersDiscountedPrice()
 	{
-		StartRun(() =>
-		{
-			PlayerPrefs.SetInt("FreeHeadStart", 1);
-			PlayerPrefs.SetInt("Coins", 400);
-			PlayerPrefs.SetInt("PlayerUnlocked1", 1);
-			PlayerPrefs.SetInt("PlayerID", 1);
-		});
+		StartRun(Prefs(("FreeHeadStart", 1), ("Coins", 400), ("PlayerUnlocked1", 1), ("PlayerID", 1)));
 		Assert.True(Shows("Free: 1"));
 		Driver.Click("[HeadStartTexture]");
 		Assert.Equal((0, 400), (PlayerPrefs.GetInt("FreeHeadStart"), PlayerPrefs.GetInt("Coins")));
@@ -41,7 +35,7 @@ public class HeadStartTests : Play
 	[Fact]
 	public void NoHeadStartIsOfferedWithoutTheCoinsOrOnceItsTimerRunsOut()
 	{
-		StartRun(() => PlayerPrefs.SetInt("Coins", 499));
+		StartRun(Prefs(("Coins", 499)));
 		Assert.False(Shows("[HeadStartTexture]"));
 		PlayerPrefs.SetInt("Coins", 500);
 		Host.Frame();

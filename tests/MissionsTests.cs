@@ -6,7 +6,7 @@ public class MissionsTests : Play
 	[Fact]
 	public void GoalTargetsAreScaledByTheSavedStageWhenTheSceneLoads()
 	{
-		Launch(() => PlayerPrefs.SetInt("MissionStage", 3));
+		Launch(Prefs(("MissionStage", 3)));
 		Assert.Equal(1500, Get<MissionsManager>().Missions[2].Goal[2].BlankScore);
 	}
 }

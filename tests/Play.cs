@@ -22,6 +22,12 @@ public abstract class Play : IDisposable
 		Host.Frame();
 	}
 
+	/// <summary>A setup that saves the given PlayerPrefs.</summary>
+	protected static Action Prefs(params (string key, int value)[] prefs) => () =>
+	{
+		foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
+	};
+
 	/// <summary>Launches into a run that has counted down.</summary>
 	protected static void StartRun(Action setup = null)
 	{

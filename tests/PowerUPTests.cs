@@ -36,15 +36,7 @@ public class PowerUPTests : Play
 	[Fact]
 	public void EachPowerUPLastsItsSavedTimePlusTheCharactersBonus()
 	{
-		StartRun(() =>
-		{
-			PlayerPrefs.SetInt("PlayerUnlocked1", 1);
-			PlayerPrefs.SetInt("PlayerID", 1);
-			PlayerPrefs.SetInt("NitroTime", 1);
-			PlayerPrefs.SetInt("ShieldTime", 2);
-			PlayerPrefs.SetInt("DoubleTime", 1);
-			PlayerPrefs.SetInt("MagnetTime", 1);
-		});
+		StartRun(Prefs(("PlayerUnlocked1", 1), ("PlayerID", 1), ("NitroTime", 1), ("ShieldTime", 2), ("DoubleTime", 1), ("MagnetTime", 1)));
 		Player.DeathLimitON = false;
 		for (int slot = 0; slot < 4; slot++) PickUp(slot);
 		Assert.True(Level.Nitro && Level.Shield && Level.Double && Level.Magnet);
@@ -60,7 +52,7 @@ public class PowerUPTests : Play
 	[Fact]
 	public void NitroBreaksObstaclesAndItsEndRestoresTheSpeedWithThreeSecondsOfProtection()
 	{
-		StartRun(() => PlayerPrefs.SetInt("NitroTime", 1));
+		StartRun(Prefs(("NitroTime", 1)));
 		Player.DeathLimitON = false;
 		PickUp(0);
 		Put(WaveChild(o => o.Obstacle));

@@ -60,7 +60,7 @@ public class RunTests : Play
 	[Fact]
 	public void ReviveIsRefusedWithoutTheCoinsAndItsPriceDoubles()
 	{
-		StartRun(() => PlayerPrefs.SetInt("Coins", 3000));
+		StartRun(Prefs(("Coins", 3000)));
 		Driver.Wait(1.5f);
 		Driver.Click("Revive: 2500");
 		Assert.Equal(500, Coins);
@@ -76,14 +76,7 @@ public class RunTests : Play
 	[Fact]
 	public void SkipShowsTheResultsWithANewBestInGreenAndRestartCountsDownAgain()
 	{
-		StartRun(() =>
-		{
-			PlayerPrefs.SetInt("HighScore", 10);
-			PlayerPrefs.SetInt("ChallengeItems", 3);
-			PlayerPrefs.SetInt("Mission2Goal0", 1);
-			PlayerPrefs.SetInt("Mission3Goal0", 1);
-			PlayerPrefs.SetInt("MissionPlayGames", 1);
-		});
+		StartRun(Prefs(("HighScore", 10), ("ChallengeItems", 3), ("Mission2Goal0", 1), ("Mission3Goal0", 1), ("MissionPlayGames", 1)));
 		LoseAndSkip();
 		Assert.Equal(Player.Score, PlayerPrefs.GetInt("HighScore"));
 		Assert.Equal(Color.green, Host.Gui.First(e => e.Text == Player.Score.ToString()).Color);
@@ -95,11 +88,7 @@ public class RunTests : Play
 	[Fact]
 	public void TheLosingCountdownEndsTheRunAndMainMenuReloadsTheMenu()
 	{
-		StartRun(() =>
-		{
-			PlayerPrefs.SetInt("HighScore", 5000);
-			PlayerPrefs.SetInt("ReviewGame", 1);
-		});
+		StartRun(Prefs(("HighScore", 5000), ("ReviewGame", 1)));
 		Driver.Wait(7);
 		Assert.True(Player.Lost && Heard("sound: ObstacleSound"));
 		Assert.Equal(5000, PlayerPrefs.GetInt("HighScore"));

@@ -226,8 +226,20 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public void Play() => Host.Report("music: " + clip?.name + " on");
-		public void Stop() => Host.Report("music: " + clip?.name + " off");
+		bool playing;
+
+		public void Play()
+		{
+			playing = true;
+			Host.Report("music: " + clip?.name + " on");
+		}
+
+		/// <summary>Reported only when something was playing.</summary>
+		public void Stop()
+		{
+			if (playing) Host.Report("music: " + clip?.name + " off");
+			playing = false;
+		}
 
 		/// <summary>A null clip plays nothing.</summary>
 		public void PlayOneShot(AudioClip clip)
