@@ -8,9 +8,6 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero => new Vector2(0, 0);
-		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-		public override string ToString() => $"({x:0.##}, {y:0.##})";
 	}
 
 	public struct Vector3
@@ -21,7 +18,6 @@ namespace UnityEngine
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-		public static Vector3 operator *(Vector3 a, float f) => new Vector3(a.x * f, a.y * f, a.z * f);
 		public static float Distance(Vector3 a, Vector3 b)
 		{
 			Vector3 d = a - b;
@@ -34,7 +30,6 @@ namespace UnityEngine
 				Mathf.SmoothDamp(current.y, target.y, ref currentVelocity.y, smoothTime),
 				Mathf.SmoothDamp(current.z, target.z, ref currentVelocity.z, smoothTime));
 		}
-		public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
 	}
 
 	public struct Quaternion
@@ -93,11 +88,9 @@ namespace UnityEngine
 	{
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public float xMax => x + width;
-		public float yMax => y + height;
+		internal float xMax => x + width;
+		internal float yMax => y + height;
 		public bool Contains(Vector2 p) => p.x >= x && p.x < xMax && p.y >= y && p.y < yMax;
-		public bool Contains(Vector3 p) => Contains((Vector2)p);
-		public override string ToString() => $"({x:0.#}, {y:0.#}, {width:0.#}, {height:0.#})";
 	}
 
 	public static class Mathf
@@ -124,8 +117,6 @@ namespace UnityEngine
 		public static int seed { set { rng = new System.Random(value); } }
 		/// <summary>The maximum is excluded; a range with max &lt;= min gives min.</summary>
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-		/// <summary>Both ends included.</summary>
-		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
