@@ -45,7 +45,6 @@ public class MissionsTests : Play
 	[Fact]
 	public void EveryGoalTypeIsMetInPlay()
 	{
-		LevelManager Level() => Get<LevelManager>();
 		var missions = new (Action setup, Action play)[]
 		{
 			(Prefs(("MissionPlayGames", 1), ("MissionTotalDistance", 900)), () => Driver.Wait(5.5f)),
