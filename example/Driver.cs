@@ -20,7 +20,7 @@ public static class Driver
 		for (int i = 0; i < Frames(seconds); i++) Host.Frame();
 	}
 
-	static int Frames(float seconds) => (int)Math.Round(seconds / Host.DeltaTime);
+	public static int Frames(float seconds) => (int)Math.Round(seconds / Host.DeltaTime);
 
 	/// <summary>Pressed in one frame, released in the next; a third frame shows what it did.</summary>
 	public static void Click(Vector2 point)

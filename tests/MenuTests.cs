@@ -70,9 +70,7 @@ public class MenuTests : Play
 		Driver.Click("Shop");
 		Assert.DoesNotContain("sound: ClickSound", Host.Events);
 		Driver.Click("[BackTexture]");
-		Driver.Wait(1.5f);
-		Driver.Tap();
-		Driver.Wait(4.1f);
+		TapToPlay();
 		LoseAndSkip();
 		Host.Events.Clear();
 		Driver.Click("Main Menu");

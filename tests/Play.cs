@@ -54,7 +54,7 @@ public abstract class Play : IDisposable
 	protected static List<string> Watch(float seconds)
 	{
 		var seen = new List<string>();
-		for (int i = 0; i < Math.Round(seconds * 60); i++)
+		for (int i = 0; i < Driver.Frames(seconds); i++)
 		{
 			Host.Frame();
 			seen.AddRange(Host.Gui.Select(e => e.Text));

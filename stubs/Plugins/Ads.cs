@@ -5,20 +5,20 @@ namespace Chartboost
 {
 	public static class CBBinding
 	{
-		public static void init(string appId, string appSignature) => Host.Events.Add("ad: chartboost init " + appId);
-		public static void showInterstitial(string location) => Host.Events.Add("ad: chartboost interstitial " + location);
+		public static void init(string appId, string appSignature) => Host.Report("ad: chartboost init " + appId);
+		public static void showInterstitial(string location) => Host.Report("ad: chartboost interstitial " + location);
 	}
 }
 
 public static class HeyzapAds
 {
 	public const int FLAG_NO_OPTIONS = 0;
-	public static void start(string publisherId, int options) => Host.Events.Add("ad: heyzap start " + publisherId);
+	public static void start(string publisherId, int options) => Host.Report("ad: heyzap start " + publisherId);
 }
 
 public static class HZInterstitialAd
 {
-	public static void show(string tag) => Host.Events.Add("ad: heyzap interstitial " + tag);
+	public static void show(string tag) => Host.Report("ad: heyzap interstitial " + tag);
 }
 
 namespace com.example.googleplayplugin
@@ -30,7 +30,7 @@ namespace com.example.googleplayplugin
 
 		public void playintads(string unitId)
 		{
-			Host.Events.Add("ad: admob request " + unitId);
+			Host.Report("ad: admob request " + unitId);
 			loaded = !string.IsNullOrEmpty(unitId);
 		}
 
@@ -38,7 +38,7 @@ namespace com.example.googleplayplugin
 
 		public void displayInterstitial()
 		{
-			Host.Events.Add("ad: admob interstitial");
+			Host.Report("ad: admob interstitial");
 			loaded = false;
 		}
 	}

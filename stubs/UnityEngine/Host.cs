@@ -76,7 +76,8 @@ namespace UnityEngine
 		/// <summary>Saves PlayerPrefs, as the engine does when the program ends.</summary>
 		public static void End() => PlayerPrefs.Save();
 
-		internal static void Report(string line) => Events.Add(line);
+		/// <summary>What an engine service or plug-in stand-in reports, such as "sound: CoinSound".</summary>
+		public static void Report(string line) => Events.Add(line);
 	}
 
 	public static class Input
