@@ -65,6 +65,8 @@ public static class Scenes
 	static GameObject Coin(float x, float y, GameObject parent) => Item("Coin", x, y, 1, 1, true, o => o.Coin = true, parent);
 	static GameObject Obstacle(float x, float y, float h, GameObject parent) => Item("Obstacle", x, y, 2, h, true, o => o.Obstacle = true, parent);
 
+	static GameObject Pickup(string name, Action<LevelObj> set) => Host.Prefab(Item(name, 0, 0, 1.5f, 1.5f, true, set));
+
 	static GameObject Wave(string name, float posY)
 	{
 		GameObject wave = Host.Prefab(Make(name));
@@ -144,12 +146,12 @@ public static class Scenes
 		level.RocketChance = 3;
 		level.PowerUP = new[]
 		{
-			new LevelManager.PowerUPVars { Obj = Host.Prefab(Item("Nitro", 0, 0, 1.5f, 1.5f, true, o => { o.PowerUP = true; o.Nitro = true; })) },
-			new LevelManager.PowerUPVars { Obj = Host.Prefab(Item("Shield", 0, 0, 1.5f, 1.5f, true, o => { o.PowerUP = true; o.Shield = true; })) },
-			new LevelManager.PowerUPVars { Obj = Host.Prefab(Item("Double", 0, 0, 1.5f, 1.5f, true, o => { o.PowerUP = true; o.Double = true; })) },
-			new LevelManager.PowerUPVars { Obj = Host.Prefab(Item("Magnet", 0, 0, 1.5f, 1.5f, true, o => { o.PowerUP = true; o.Magnet = true; })) },
+			new LevelManager.PowerUPVars { Obj = Pickup("Nitro", o => { o.PowerUP = true; o.Nitro = true; }) },
+			new LevelManager.PowerUPVars { Obj = Pickup("Shield", o => { o.PowerUP = true; o.Shield = true; }) },
+			new LevelManager.PowerUPVars { Obj = Pickup("Double", o => { o.PowerUP = true; o.Double = true; }) },
+			new LevelManager.PowerUPVars { Obj = Pickup("Magnet", o => { o.PowerUP = true; o.Magnet = true; }) },
 		};
-		level.DailyItem = Host.Prefab(Item("DailyItem", 0, 0, 1.5f, 1.5f, true, o => o.DailyItem = true));
+		level.DailyItem = Pickup("DailyItem", o => o.DailyItem = true);
 		level.ItemMinScore = 500;
 		level.ItemMaxScore = 1500;
 		level.Speed.Default = 10;

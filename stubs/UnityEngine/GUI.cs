@@ -46,7 +46,7 @@ namespace UnityEngine
 	{
 		static readonly GUISkin defaultSkin = new GUISkin();
 		static GUISkin current = defaultSkin;
-		static readonly Stack<(Vector2 offset, Rect? clip)> areas = new Stack<(Vector2, Rect?)>();
+		static readonly Stack<(Vector2 offset, Rect clip)> areas = new Stack<(Vector2, Rect)>();
 		static bool clickUsed;
 		internal static List<GuiElement> Record = new List<GuiElement>();
 
@@ -63,14 +63,19 @@ namespace UnityEngine
 		static string Show(GUIContent c) => c.image == null ? c.text ?? ""
 			: "[" + c.image.name + "]" + (string.IsNullOrEmpty(c.text) ? "" : " " + c.text);
 
+		/// <summary>The rectangle on screen, placed in the current area, and its part inside the area's clip.</summary>
+		static Rect Place(Rect r, out Rect screen)
+		{
+			Vector2 offset = areas.Count > 0 ? areas.Peek().offset : Vector2.zero;
+			screen = new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height);
+			return areas.Count > 0 ? Intersect(screen, areas.Peek().clip) : screen;
+		}
+
 		/// <summary>Records the element; returns its visible rectangle, or null when clipped away.</summary>
 		static Rect? Draw(string kind, Rect r, string text, GUIStyle style)
 		{
-			Vector2 offset = areas.Count > 0 ? areas.Peek().offset : Vector2.zero;
-			Rect? clip = areas.Count > 0 ? areas.Peek().clip : null;
-			var screen = new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height);
-			Rect visible = clip is Rect c ? Intersect(screen, c) : screen;
-			if (clip != null && (visible.width <= 0 || visible.height <= 0)) return null;
+			Rect visible = Place(r, out _);
+			if (areas.Count > 0 && (visible.width <= 0 || visible.height <= 0)) return null;
 			Record.Add(new GuiElement { Kind = kind, Rect = visible, Text = text, Color = style.normal.textColor });
 			return visible;
 		}
@@ -102,9 +107,7 @@ namespace UnityEngine
 
 		static void Push(Vector2 offset, Rect area)
 		{
-			Vector2 outer = areas.Count > 0 ? areas.Peek().offset : Vector2.zero;
-			var screen = new Rect(area.x + outer.x, area.y + outer.y, area.width, area.height);
-			Rect clip = areas.Count > 0 && areas.Peek().clip is Rect c ? Intersect(screen, c) : screen;
+			Rect clip = Place(area, out Rect screen);
 			areas.Push((new Vector2(screen.x + offset.x, screen.y + offset.y), clip));
 		}
 
