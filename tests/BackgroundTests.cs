@@ -21,7 +21,7 @@ public class BackgroundTests : Play
 	public void EachLayerGetsANewCopyToTheRightAndMovesWithTheRun()
 	{
 		StartRun();
-		LevelObj[] copies = ((LevelObj[])Object.FindObjectsOfType(typeof(LevelObj))).Where(o => o.Background).OrderBy(o => o.transform.position.x).ToArray();
+		LevelObj[] copies = All<LevelObj>().Where(o => o.Background).OrderBy(o => o.transform.position.x).ToArray();
 		Assert.Equal(2, copies.Length);
 		float x = copies[1].transform.position.x;
 		Assert.Equal(40f, x - copies[0].transform.position.x, 3);

@@ -17,11 +17,10 @@ public class ChallengeTests : Play
 	{
 		StartRun();
 		Endless();
-		LevelManager level = Get<LevelManager>();
-		int itemScore = level.ItemScore;
+		int itemScore = Level.ItemScore;
 		while (Player.Score < itemScore + 300) Host.Frame();
-		Assert.Contains((LevelObj[])UnityEngine.Object.FindObjectsOfType(typeof(LevelObj)), o => o.DailyItem);
-		Put(level.DailyItem);
+		Assert.Contains(All<LevelObj>(), o => o.DailyItem);
+		Put(Level.DailyItem);
 		Host.Frame();
 		Assert.Equal(1, PlayerPrefs.GetInt("ChallengeItems"));
 		Assert.Equal("daily items found: 1/3", Player.MissionMsg.text);
@@ -32,7 +31,7 @@ public class ChallengeTests : Play
 	public void TheThirdItemPaysTheDaysRewardOnce()
 	{
 		StartRun(Prefs(("ChallengeItems", 2), ("ChallengeRewardDay", 2)));
-		Put(Get<LevelManager>().DailyItem);
+		Put(Level.DailyItem);
 		Host.Frame();
 		int coins = PlayerPrefs.GetInt("Coins");
 		Assert.InRange(coins, 500, 999);

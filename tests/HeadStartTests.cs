@@ -3,8 +3,6 @@ using Xunit;
 
 public class HeadStartTests : Play
 {
-	static LevelManager Level => Get<LevelManager>();
-
 	[Fact]
 	public void TheHeadStartButtonBuysABoostThatEndsAfterItsTime()
 	{

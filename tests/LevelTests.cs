@@ -8,20 +8,19 @@ public class LevelTests : Play
 	public void SpeedStepsUpEveryChangeEverySecondsWithoutABoostAndStopsAtMax()
 	{
 		Launch();
-		LevelManager level = Get<LevelManager>();
-		level.Speed.ChangeValue = 3;
-		level.Speed.Max = 12;
+		Level.Speed.ChangeValue = 3;
+		Level.Speed.Max = 12;
 		TapToPlay();
 		Endless();
 		Driver.Wait(28);
-		Assert.Equal(10f, level.Speed.CurrentValue);
+		Assert.Equal(10f, Level.Speed.CurrentValue);
 		Driver.Wait(3);
-		Assert.Equal(12f, level.Speed.CurrentValue);
+		Assert.Equal(12f, Level.Speed.CurrentValue);
 		Driver.Wait(10);
-		Assert.Equal(12f, level.Speed.CurrentValue);
+		Assert.Equal(12f, Level.Speed.CurrentValue);
 	}
 
-	static LevelObj[] LevelObjects() => ((LevelObj[])Object.FindObjectsOfType(typeof(LevelObj))).Where(o => !o.Background).ToArray();
+	static LevelObj[] LevelObjects() => All<LevelObj>().Where(o => !o.Background).ToArray();
 
 	[Fact]
 	public void WavesArePlacedAheadAtTheirHeightAndMoveLeftUntilFortyUnitsBehind()
@@ -30,7 +29,7 @@ public class LevelTests : Play
 		Endless();
 		while (LevelObjects().Length == 0) Host.Frame();
 		float x = Player.transform.position.x;
-		Assert.All(LevelObjects(), o => Assert.True(o.transform.position.x >= x + Get<LevelManager>().StartSpace - 1));
+		Assert.All(LevelObjects(), o => Assert.True(o.transform.position.x >= x + Level.StartSpace - 1));
 		Assert.All(LevelObjects().Where(o => o.Coin), o => Assert.Contains(o.transform.position.y, new[] { 0f, 1f, 3f }));
 		LevelObj first = LevelObjects().OrderBy(o => o.transform.position.x).First();
 		float start = first.transform.position.x;
@@ -45,9 +44,8 @@ public class LevelTests : Play
 	public void RocketsComeWithAnAlertThatGoesAsTheyNearAndSpawnPointsGetPowerUPs()
 	{
 		Launch();
-		LevelManager level = Get<LevelManager>();
-		level.RocketChance = 1;
-		level.PowerUPChance = 1;
+		Level.RocketChance = 1;
+		Level.PowerUPChance = 1;
 		TapToPlay();
 		Endless();
 		Driver.Wait(6);

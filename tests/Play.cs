@@ -70,12 +70,12 @@ public abstract class Play : IDisposable
 	}
 
 	protected static GameObject WaveChild(Func<LevelObj, bool> kind) =>
-		Get<LevelManager>().Wave[0].Obj.GetComponentsInChildren<LevelObj>().First(kind).gameObject;
+		Level.Wave[0].Obj.GetComponentsInChildren<LevelObj>().First(kind).gameObject;
 
 	/// <summary>A power-up of the level's slot put on the player, with its slot as the spawner gives it.</summary>
 	protected static void PickUp(int slot)
 	{
-		Put(Get<LevelManager>().PowerUP[slot].Obj).PowerUPID = slot;
+		Put(Level.PowerUP[slot].Obj).PowerUPID = slot;
 		Host.Frame();
 	}
 
@@ -87,6 +87,10 @@ public abstract class Play : IDisposable
 	}
 
 	protected static T Get<T>() where T : UnityEngine.Object => (T)UnityEngine.Object.FindObjectOfType(typeof(T));
+
+	protected static T[] All<T>() where T : UnityEngine.Object => (T[])UnityEngine.Object.FindObjectsOfType(typeof(T));
+
+	protected static LevelManager Level => Get<LevelManager>();
 
 	protected static PlayerMovement Player => Get<UIManager>().Controller;
 

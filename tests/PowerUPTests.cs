@@ -3,8 +3,6 @@ using Xunit;
 
 public class PowerUPTests : Play
 {
-	static LevelManager Level => Get<LevelManager>();
-
 	[Fact]
 	public void ACoinTouchedCountsEverywhereResetsTheBlankScoreAndPlaysItsSound()
 	{

@@ -24,7 +24,7 @@ public class ShopTests : Play
 		Driver.Click("[BackTexture]");
 		Assert.True(Menu.Players[1].Obj.active && !Menu.Players[0].Obj.active);
 		TapToPlay();
-		Assert.Equal("Jet", Get<LevelManager>().Player.name);
+		Assert.Equal("Jet", Level.Player.name);
 		Assert.True(Menu.Players[1].Obj.GetComponent<PlayerMovement>().IsRunning);
 	}
 
