@@ -31,6 +31,42 @@ public class MissionsTests : Play
 	}
 
 	[Fact]
+	public void BuyingEveryGoalTwiceInOneSceneScalesTheTargetsFromTheirBase()
+	{
+		Launch(Prefs(("Coins", 10000)));
+		Driver.Click("Goals");
+		for (int i = 0; i < 30; i++)
+		{
+			Driver.Wait(0.1f);
+			Assert.True(Driver.Click("[Coin] 250"));
+		}
+		Host.Frame();
+		Assert.Equal((3, 900), (PlayerPrefs.GetInt("MissionStage"), Missions.Missions[0].Goal[1].OneDistance));
+	}
+
+	[Fact]
+	public void AfterALossTheNextMissionsOneGameGoalsWaitForANewGame()
+	{
+		StartRun(Prefs(("Mission1Goal0", 1), ("Mission2Goal0", 1), ("Mission3Goal0", 1)));
+		TakeCoins(5);
+		LoseAndSkip();
+		Driver.Wait(0.1f);
+		Assert.Equal((1, 2, 5), (Missions.MissionID, PlayerPrefs.GetInt("Level"), Player.Coins));
+		Assert.False(Missions.Missions[1].Goal[0].Unlocked);
+	}
+
+	[Fact]
+	public void TheLastMissionFinishedOnTheResultsGoalsScreenLevelsUpOnce()
+	{
+		StartRun(Prefs(("MissionUnlocked0", 1), ("MissionUnlocked1", 1), ("MissionUnlocked2", 1), ("MissionUnlocked3", 1), ("Mission1Goal4", 1), ("Mission2Goal4", 1), ("Coins", 250)));
+		LoseAndSkip();
+		Driver.Click("Goals");
+		Assert.True(Driver.Click("[Coin] 250"));
+		Driver.Wait(0.1f);
+		Assert.Equal((2, 500, 2), (PlayerPrefs.GetInt("Level"), PlayerPrefs.GetInt("Coins"), PlayerPrefs.GetInt("MissionStage")));
+	}
+
+	[Fact]
 	public void AGoalMetInPlaySlidesInItsMessageAndIsSaved()
 	{
 		StartRun(Prefs(("MissionPlayGames", 1)));
@@ -48,14 +84,7 @@ public class MissionsTests : Play
 		var missions = new (Action setup, Action play)[]
 		{
 			(Prefs(("MissionPlayGames", 1), ("MissionTotalDistance", 900)), () => Driver.Wait(5.5f)),
-			(Prefs(("MissionTotalCoins", 15), ("MissionUseHeadStart", 1)), () =>
-			{
-				for (int i = 0; i < 5; i++)
-				{
-					Put(WaveChild(o => o.Coin));
-					Host.Frame();
-				}
-			}),
+			(Prefs(("MissionTotalCoins", 15), ("MissionUseHeadStart", 1)), () => TakeCoins(5)),
 			(Prefs(("MissionTotalPowerUPs", 2), ("MissionBlankScore", 400)), () => { PickUp(2); Driver.Wait(2); }),
 			(Prefs(), () => { PickUp(0); PickUp(1); PickUp(2); }),
 			(Prefs(("MissionPlayGames", 4)), () => PickUp(3)),

@@ -72,6 +72,16 @@ public abstract class Play : IDisposable
 	protected static GameObject WaveChild(Func<LevelObj, bool> kind) =>
 		Level.Wave[0].Obj.GetComponentsInChildren<LevelObj>().First(kind).gameObject;
 
+	/// <summary>Puts a coin on the player count times, one frame each.</summary>
+	protected static void TakeCoins(int count)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			Put(WaveChild(o => o.Coin));
+			Host.Frame();
+		}
+	}
+
 	/// <summary>A power-up of the level's slot put on the player, with its slot as the spawner gives it.</summary>
 	protected static void PickUp(int slot)
 	{

@@ -7,8 +7,7 @@ public class PowerUPTests : Play
 	public void ACoinTouchedCountsEverywhereResetsTheBlankScoreAndPlaysItsSound()
 	{
 		StartRun();
-		Put(WaveChild(o => o.Coin));
-		Host.Frame();
+		TakeCoins(1);
 		Assert.Equal(1, Player.Coins);
 		Assert.Equal((1, 1, 1), (PlayerPrefs.GetInt("Coins"), PlayerPrefs.GetInt("MissionTotalCoins"), PlayerPrefs.GetInt("TotalCoins")));
 		Assert.True(PlayerPrefs.GetInt("MissionBlankScore") <= 1 && Heard("sound: CoinSound"));
@@ -26,8 +25,7 @@ public class PowerUPTests : Play
 		Driver.Wait(0.1f);
 		Assert.Equal(1, Player.Coins);
 		PickUp(2);
-		Put(WaveChild(o => o.Coin));
-		Host.Frame();
+		TakeCoins(1);
 		Assert.Equal(3, Player.Coins);
 	}
 

@@ -36,6 +36,8 @@ public class LevelObj : MonoBehaviour {
 	public PlayerMovement Controller;
 	[HideInInspector]
 	public LevelManager Manager;
+	[HideInInspector]
+	public Vector3 CoinVelocity;
 	
 	// Use this for initialization
 	void Start () 

@@ -158,53 +158,53 @@ public class MissionsManager : MonoBehaviour {
 	void UnlockMissions(){
 		for (int m=0; m<Missions.Length; m++) {
 
-			// These targets are the ones currently in memory, which LoadMissions has already
-			// scaled. For example, a target of 500 loaded at stage 1 becomes 1000 when the stage
-			// goes to 2.
-			Missions[m].Goal[0].OneDistance *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[0].TotalDistance *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[0].OneCoins *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[0].TotalCoins *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[0].OnePowerUPs *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[0].TotalPowerUPs *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[0].UseNitro *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[0].UseShield *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[0].UseDouble *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[0].UseMagnet *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[0].UseHeadStart *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[0].BlankScore *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[0].PlayGames *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[0].BeatScore *= PlayerPrefs.GetInt("MissionStage",1);
+			// These targets are the ones currently in memory, already scaled by the previous
+			// stage, so each is divided by that stage before the new one multiplies it. For
+			// example, a target of 1000 at stage 2 becomes 1500 when the stage goes to 3.
+			Missions[m].Goal[0].OneDistance = Missions[m].Goal[0].OneDistance / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[0].TotalDistance = Missions[m].Goal[0].TotalDistance / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[0].OneCoins = Missions[m].Goal[0].OneCoins / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[0].TotalCoins = Missions[m].Goal[0].TotalCoins / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[0].OnePowerUPs = Missions[m].Goal[0].OnePowerUPs / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[0].TotalPowerUPs = Missions[m].Goal[0].TotalPowerUPs / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[0].UseNitro = Missions[m].Goal[0].UseNitro / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[0].UseShield = Missions[m].Goal[0].UseShield / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[0].UseDouble = Missions[m].Goal[0].UseDouble / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[0].UseMagnet = Missions[m].Goal[0].UseMagnet / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[0].UseHeadStart = Missions[m].Goal[0].UseHeadStart / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[0].BlankScore = Missions[m].Goal[0].BlankScore / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[0].PlayGames = Missions[m].Goal[0].PlayGames / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[0].BeatScore = Missions[m].Goal[0].BeatScore / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
 			
-			Missions[m].Goal[1].OneDistance *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[1].TotalDistance *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[1].OneCoins *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[1].TotalCoins *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[1].OnePowerUPs *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[1].TotalPowerUPs *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[1].UseNitro *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[1].UseShield *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[1].UseDouble *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[1].UseMagnet *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[1].UseHeadStart *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[1].BlankScore *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[1].PlayGames *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[1].BeatScore *= PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[1].OneDistance = Missions[m].Goal[1].OneDistance / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[1].TotalDistance = Missions[m].Goal[1].TotalDistance / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[1].OneCoins = Missions[m].Goal[1].OneCoins / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[1].TotalCoins = Missions[m].Goal[1].TotalCoins / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[1].OnePowerUPs = Missions[m].Goal[1].OnePowerUPs / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[1].TotalPowerUPs = Missions[m].Goal[1].TotalPowerUPs / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[1].UseNitro = Missions[m].Goal[1].UseNitro / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[1].UseShield = Missions[m].Goal[1].UseShield / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[1].UseDouble = Missions[m].Goal[1].UseDouble / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[1].UseMagnet = Missions[m].Goal[1].UseMagnet / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[1].UseHeadStart = Missions[m].Goal[1].UseHeadStart / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[1].BlankScore = Missions[m].Goal[1].BlankScore / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[1].PlayGames = Missions[m].Goal[1].PlayGames / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[1].BeatScore = Missions[m].Goal[1].BeatScore / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
 			
-			Missions[m].Goal[2].OneDistance *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[2].TotalDistance *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[2].OneCoins *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[2].TotalCoins *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[2].OnePowerUPs *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[2].TotalPowerUPs *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[2].UseNitro *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[2].UseShield *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[2].UseDouble *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[2].UseMagnet *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[2].UseHeadStart *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[2].BlankScore *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[2].PlayGames *= PlayerPrefs.GetInt("MissionStage",1);
-			Missions[m].Goal[2].BeatScore *= PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[2].OneDistance = Missions[m].Goal[2].OneDistance / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[2].TotalDistance = Missions[m].Goal[2].TotalDistance / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[2].OneCoins = Missions[m].Goal[2].OneCoins / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[2].TotalCoins = Missions[m].Goal[2].TotalCoins / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[2].OnePowerUPs = Missions[m].Goal[2].OnePowerUPs / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[2].TotalPowerUPs = Missions[m].Goal[2].TotalPowerUPs / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[2].UseNitro = Missions[m].Goal[2].UseNitro / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[2].UseShield = Missions[m].Goal[2].UseShield / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[2].UseDouble = Missions[m].Goal[2].UseDouble / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[2].UseMagnet = Missions[m].Goal[2].UseMagnet / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[2].UseHeadStart = Missions[m].Goal[2].UseHeadStart / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[2].BlankScore = Missions[m].Goal[2].BlankScore / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[2].PlayGames = Missions[m].Goal[2].PlayGames / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
+			Missions[m].Goal[2].BeatScore = Missions[m].Goal[2].BeatScore / (PlayerPrefs.GetInt("MissionStage",1) - 1) * PlayerPrefs.GetInt("MissionStage",1);
 
 			// The saved keys and the in-memory flags are cleared together. This keeps the next
 			// launch from restoring goals that were done in the previous stage.

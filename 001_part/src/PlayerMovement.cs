@@ -255,9 +255,8 @@ public class PlayerMovement : MonoBehaviour
                             if(MyTransform.position.x >= Current.transform.position.x - 4.0f)
                             {
                                 Current.Stop = true;
-                                // All pulled coins share one CoinVelocity, so they take part in
-                                // the same damping state.
-                                Current.transform.position = Vector3.SmoothDamp(Current.transform.position, MyTransform.position, ref CoinVelocity, DownSmooth/15);
+                                // Each pulled coin keeps its own damping velocity.
+                                Current.transform.position = Vector3.SmoothDamp(Current.transform.position, MyTransform.position, ref Current.CoinVelocity, DownSmooth/15);
                             }
                             else
                             {
@@ -484,7 +483,7 @@ public class PlayerMovement : MonoBehaviour
 
 		//mission updates
 		bool AllMissions = true;
-		// Goals are checked every frame, including after losing, while the current mission is
+		// Goals are checked every frame until the game is lost, while the current mission is
 		// locked; each check that passes marks its goal, saves it as Mission<goal
 		// 1-3>Goal<missionID> and shows a 3 second message.
 		if(GoalManager.Missions[GoalManager.MissionID].Unlocked == false)
@@ -499,7 +498,7 @@ public class PlayerMovement : MonoBehaviour
 					// frame, so goals unlocked now only count on the next frame.
 					AllMissions = false;
 				}
-				if(GoalManager.Missions[GoalManager.MissionID].Goal[i].Unlocked == false)
+				if(GoalManager.Missions[GoalManager.MissionID].Goal[i].Unlocked == false && Lost == false)
 				{
 					//one distance
 					if(GoalManager.Missions[GoalManager.MissionID].Goal[i].OneDistance != 0 && Score >= GoalManager.Missions[GoalManager.MissionID].Goal[i].OneDistance)

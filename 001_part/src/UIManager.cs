@@ -1082,9 +1082,9 @@ public class UIManager : MonoBehaviour {
                 GUI.skin.label.normal.textColor = LastColor;
                 GUI.skin.button.normal.textColor = LastColor;
 
-                // This runs while the goals screen is being drawn. When all three goals are done,
-                // the mission is marked unlocked and the level goes up.
-                if(FoundUnlocked) {
+                // This runs while the goals screen is being drawn. When all three goals of a
+                // mission not yet unlocked are done, it is marked unlocked and the level goes up.
+                if(FoundUnlocked && !Manager.Missions[Manager.MissionID].Unlocked) {
                     Manager.Missions[Manager.MissionID].Unlocked = true;
                     PlayerPrefs.SetInt ("MissionUnlocked" + Manager.MissionID, 1);
                     PlayerPrefs.SetInt ("Level", PlayerPrefs.GetInt ("Level", 1) + 1);
