@@ -17,8 +17,4 @@ public class ChartBoost : MonoBehaviour
 			Chartboost.CBBinding.showInterstitial("Default");
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

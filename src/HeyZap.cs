@@ -13,8 +13,4 @@ public class HeyZap : MonoBehaviour
 	public virtual void Update()
 	{
 	}
-
-	public virtual void Main()
-	{
-	}
 }

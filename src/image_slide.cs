@@ -3,7 +3,7 @@ using UnityEngine;
 [Serializable]
 public class image_slide : MonoBehaviour
 {
-	private float taem;
+	private float offset;
 
 	private bool play;
 
@@ -13,41 +13,37 @@ public class image_slide : MonoBehaviour
 	{
 		// Pins the background to the camera on x and y each frame, keeping its own z so draw depth
 		// is unchanged.
-		float x = ((Component)Camera.main).transform.position.x;
-		Vector3 val = ((Component)this).transform.position;
-		val.x = x;
-		((Component)this).transform.position = val;
-		float y = ((Component)Camera.main).transform.position.y;
-		Vector3 val2 = ((Component)this).transform.position;
-		val2.y = y;
-		((Component)this).transform.position = val2;
+		Vector3 position = transform.position;
+		position.x = Camera.main.transform.position.x;
+		position.y = Camera.main.transform.position.y;
+		transform.position = position;
 		if (play)
 		{
-			// During play taem climbs 0→1 over 6 s (about 0.0028 per frame at 60 fps), scrolling
+			// During play offset climbs 0→1 over 6 s (about 0.0028 per frame at 60 fps), scrolling
 			// the texture horizontally.
-			if (!(taem >= 1f))
+			if (offset < 1f)
 			{
-				taem += Time.deltaTime / 6f;
-				((Component)this).renderer.material.SetTextureOffset("_MainTex", new Vector2(taem, 0f));
+				offset += Time.deltaTime / 6f;
+				renderer.material.SetTextureOffset("_MainTex", new Vector2(offset, 0f));
 			}
 			else
 			{
 				// Wraps to 0. The offset is not updated on the frame it wraps.
-				taem = 0f;
+				offset = 0f;
 			}
 		}
 		else if (gameovered)
 		{
-			if (!(taem >= 1f))
+			if (offset < 1f)
 			{
 				// On game over the texture scrolls vertically, three times faster: one cycle per 2
 				// s.
-				taem += Time.deltaTime / 2f;
-				((Component)this).renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, taem));
+				offset += Time.deltaTime / 2f;
+				renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, offset));
 			}
 			else
 			{
-				taem = 0f;
+				offset = 0f;
 			}
 		}
 	}
@@ -68,9 +64,5 @@ public class image_slide : MonoBehaviour
 	{
 		gameovered = false;
 		play = false;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

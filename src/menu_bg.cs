@@ -3,7 +3,7 @@ using UnityEngine;
 [Serializable]
 public class menu_bg : MonoBehaviour
 {
-	private float taem;
+	private float offset;
 
 	private bool play;
 
@@ -19,28 +19,28 @@ public class menu_bg : MonoBehaviour
 	{
 		if (play)
 		{
-			if (!(taem >= 1f))
+			if (offset < 1f)
 			{
-				taem += Time.deltaTime / 2f;
-				((Component)this).renderer.material.SetTextureOffset("_MainTex", new Vector2(taem, 0f));
+				offset += Time.deltaTime / 2f;
+				renderer.material.SetTextureOffset("_MainTex", new Vector2(offset, 0f));
 			}
 			else
 			{
-				taem = 0f;
+				offset = 0f;
 			}
 		}
 		else if (gameovered)
 		{
-			if (!(taem >= 1f))
+			if (offset < 1f)
 			{
-				// taem is shared by both modes and not reset on a switch, so the new axis starts
+				// offset is shared by both modes and not reset on a switch, so the new axis starts
 				// from the current value.
-				taem += Time.deltaTime / 2f;
-				((Component)this).renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, taem));
+				offset += Time.deltaTime / 2f;
+				renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, offset));
 			}
 			else
 			{
-				taem = 0f;
+				offset = 0f;
 			}
 		}
 	}
@@ -59,9 +59,5 @@ public class menu_bg : MonoBehaviour
 			gameovered = true;
 			play = false;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -24,10 +24,6 @@ public class splash : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		// Draws the splash texture stretched to the full screen.
-		GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), a);
-	}
-
-	public virtual void Main()
-	{
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), a);
 	}
 }
