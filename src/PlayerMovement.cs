@@ -17,8 +17,6 @@ public class PlayerMovement : MonoBehaviour
 	public Quaternion	DefaultRotation;//the rotation that the object will be in most of the times.
 	public Quaternion	UpRotation;//the rotation that the object will have when he is going up.
 	public Quaternion	DownRotation;//the rotation that the object will have when going down.
-	[HideInInspector]
-	public Vector3 CoinVelocity = Vector3.zero;
 	public float DownSmooth = .7f;
 	public float UpSmooth = .8f;
 	[HideInInspector]
